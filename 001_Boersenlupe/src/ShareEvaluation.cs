@@ -236,11 +236,10 @@ namespace Boersenlupe
                 {
                     indexnames.Add(evaluation.shares[i].shareindex);
                     points.Add(evaluation.shares[i].price * evaluation.shares[i].indexweighting);
-                    // The first share of an index adds its past30 array unweighted and by
-                    // reference. Later shares then add their weighted values to it. For example,
-                    // weights 0.5 and 0.5 with past values 100 and 200 give 100 + 100 = 200, not
-                    // 150.
-                    pastvalues.Add(evaluation.shares[i].past30);
+                    // The first share of an index starts the history with its weighted past30
+                    // values, in a new array. For example, weights 0.5 and 0.5 with past values
+                    // 100 and 200 give 50 + 100 = 150, like the points.
+                    pastvalues.Add(multiplus(new double[evaluation.shares[i].past30.Length], evaluation.shares[i].past30, evaluation.shares[i].indexweighting));
                     unweightedPoints.Add(evaluation.shares[i].price);
                 }
             }
@@ -327,8 +326,8 @@ namespace Boersenlupe
                     if(ringbuffershar.Count>1) change = shar.price - ringbuffershar[ringbuffershar.Count-2][i].price;
                     // change is declared once outside the loop, so a share with no earlier load
                     // keeps the previous share's value. Only shares whose price moved are written
-                    // back, and they are written by their position in the list, not by id.
-                    if(change != 0) db.writelastchange(i);
+                    // back, by their id.
+                    if(change != 0) db.writelastchange(shar.id);
                     displaytable.Rows.Add(shar.name,shar.sector,shar.price,Math.Round(change,2), shar.indexweighting, shar.shareindex);
                 }
                 dt = displaytable;

@@ -13,7 +13,7 @@ namespace Boersenlupe
         private NpgsqlConnection conn;
         public SharesDatabase()
         {
-            connection_string="Server=203.0.113.10; Port=5432;User Id=dbuser; Password=<PASSWORD>; Database=postgres;";
+            connection_string=Properties.Settings.Default.connection_string;
         }
         /// <summary>
         /// Returns false and shows the error instead of throwing; the other methods assume open()

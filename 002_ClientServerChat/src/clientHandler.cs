@@ -146,9 +146,8 @@ namespace Client_Server_Chat {
                             if (Server.Stapel.aktspielername == cName) {
                                 int myindex = Server.spieler.Keys.IndexOf(cName);
                                 Server.spieler.Remove(cName);
-                                if (myindex >= Server.spieler.Count - 1) {
-                                    Server.Stapel.aktspielername = Server.spieler.Keys[0];
-                                }
+                                if (myindex >= Server.spieler.Count) myindex = 0;
+                                Server.Stapel.aktspielername = Server.spieler.Keys[myindex];
                             }
                             else {
                                 Server.spieler.Remove(cName);

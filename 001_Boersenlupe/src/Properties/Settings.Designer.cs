@@ -12,5 +12,15 @@ namespace Boersenlupe.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
+        [global::System.Configuration.DefaultSettingValueAttribute("Server=localhost;Port=5432;User Id=dbuser;Password=dbuser;Database=postgres;")]
+        public string connection_string {
+            get {
+                return ((string)(this["connection_string"]));
+            }
+        }
     }
 }

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace Boersenlupe
+{
+    public class Evaluation
+    {
+        public List<Share> shares;
+        public List<Index> indices;
+    }
+}
