@@ -305,7 +305,7 @@ namespace Client_Server_Chat {
                         case ClientChatMessages.requestcards:
                             string lingern = "";
 
-                            if (Server.spieler.Count != 0) {
+                            if (Server.spieler.ContainsKey(cName)) {
                                 for (int i = 0; i < Server.Spielerhand.Count; i++) lingern += Convert.ToChar(2).ToString() + Server.Spielerhand.Values[i].Anzahl;
                                 string[] sitzfolge2 = new string[Server.spieler.Count];
                                 Server.spieler.Keys.CopyTo(sitzfolge2, 0);

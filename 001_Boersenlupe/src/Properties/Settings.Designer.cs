@@ -15,7 +15,6 @@ namespace Boersenlupe.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
         [global::System.Configuration.DefaultSettingValueAttribute("Server=localhost;Port=5432;User Id=dbuser;Password=dbuser;Database=postgres;")]
         public string connection_string {
             get {
