@@ -55,7 +55,7 @@ namespace Client_Server_Chat {
 
         public void conf(string message) {
             imGuiThread(delegate {
-                responsegame(MessageBox.Show(this, message, "MauMau", MessageBoxButtons.YesNo) == DialogResult.Yes);
+                responsegame(MessageBox.Show(message, "MauMau", MessageBoxButtons.YesNo) == DialogResult.Yes);
             });
         }
 
@@ -82,6 +82,8 @@ namespace Client_Server_Chat {
                     return;
                 }
                 sitzfolge = Spieler;
+                lbSpieler.Items.Clear();
+                lbSpieler.Items.AddRange(Spieler);
                 btnSpielAnfragen.Enabled = false;
                 btnAufgeben.Enabled = true;
             });
