@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Börsenlupe gegen PostgreSQL: die Datenbank der tests/app.config wird vor jedem Test neu angelegt
+    /// Börsenlupe gegen PostgreSQL: die Testdatenbank wird vor jedem Test neu angelegt
     /// </summary>
     public class BoersenlupeTests
     {

@@ -98,7 +98,7 @@ namespace Boersenlupe
         private void lbMonatswerte_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (lbMonatswerte.SelectedIndex < 0) return;
-            lblJahresmittel.Text = "Jahresmittel " + lbMonatswerte.SelectedItem.ToString().Split(':')[0] + ": " + zahl(auswertung.getMeanMonth(lbMonatswerte.SelectedIndex));
+            lblJahresmittel.Text = "Jahresmittel " + auswertung.getmonthsShares(cbMonat.SelectedIndex)[lbMonatswerte.SelectedIndex].name + ": " + zahl(auswertung.getMeanMonth(lbMonatswerte.SelectedIndex));
         }
     }
 }

@@ -71,7 +71,6 @@ namespace Client_Server_Chat {
                 tbHost.Enabled = tbName.Enabled = btnVerbinden.Enabled = true;
                 btnTrennen.Enabled = btnSenden.Enabled = false;
                 spielZuruecksetzen();
-                btnSpielAnfragen.Enabled = false;
             });
         }
 
