@@ -97,11 +97,13 @@ namespace Tests
             BlockingCollection<DataTable> geladen = starten(auswertung);
             DataTable erste = naechste(geladen);
             sql("update student1.stammdaten set kurs = @p0 where id = @p1", 112.5, 20);
+            // Eine neue Aktie hinter B hat noch keine Änderung
+            aktie(25, "D", 70, 1, "TECH", 1);
             DataTable zweite = naechste(geladen);
             auswertung.stop();
 
             Assert.All(erste.Rows.Cast<DataRow>(), r => Assert.Equal(0.0, r["Δkurs"]));
-            Assert.Equal(new[] { 0.0, -87.5, 0.0 }, zweite.Rows.Cast<DataRow>().Select(r => (double)r["Δkurs"]));
+            Assert.Equal(new[] { 0.0, -87.5, 0.0, 0.0 }, zweite.Rows.Cast<DataRow>().Select(r => (double)r["Δkurs"]));
             using (NpgsqlConnection conn = new NpgsqlConnection(verbindung))
             {
                 conn.Open();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using Client_Server_Chat;
 using Xunit;
@@ -36,6 +37,7 @@ namespace Tests
             Karten.Karte neu = stapel.ziehen();
             Assert.True(stapel.ablegen(neu));
             Assert.True(stapel.aktkart == neu);
+            Assert.Equal(neu.ToString(), stapel.getallkarts());
 
             Karten hand = new Karten(false);
             hand.austeilen(auf);
@@ -80,7 +82,7 @@ namespace Tests
             public volatile string aktkart, aktplayer;
             public volatile bool beendet;
 
-            public Teilnehmer(string name)
+            public Teilnehmer(string name, string host = "127.0.0.1")
             {
                 client.received += new Client.dReceive(texte.Enqueue);
                 client.showstate += delegate { };
@@ -90,7 +92,7 @@ namespace Tests
                 client.spielerliste += delegate { };
                 client.kartenliste += delegate (string[] k, string[] a, string akt, string p) { karten = k; anzahl = a; aktkart = akt; aktplayer = p; };
                 client.playerdran += delegate { };
-                Thread clientT = new Thread(delegate () { client.start("127.0.0.1", name); beendet = true; });
+                Thread clientT = new Thread(delegate () { client.start(host, name); beendet = true; });
                 clientT.IsBackground = true;
                 clientT.Start();
             }
@@ -123,15 +125,56 @@ namespace Tests
             return spieler;
         }
 
+        /// <summary>
+        /// Wer dran ist, zieht, bis name dran ist
+        /// </summary>
+        private static void ziehenBis(Teilnehmer[] spieler, string name)
+        {
+            while (Server.Stapel.aktspielername != name)
+            {
+                string dran = Server.Stapel.aktspielername;
+                spieler.First(t => t.client.cName == dran).client.ziehekarte();
+                warte(() => Server.Stapel.aktspielername != dran);
+            }
+        }
+
         [Fact]
         public void VerbindenUndVergebenerName()
         {
-            verbinden("Anna");
-            verbinden("Bernd");
+            Teilnehmer anna = verbinden("Anna");
+            Teilnehmer bernd = verbinden("Bernd");
             Teilnehmer zweiteAnna = new Teilnehmer("Anna");
             warte(() => zweiteAnna.beendet);
             Assert.True(zweiteAnna.hat("Verbindung verweigert: Benutzername bereits registriert\r\n"));
             Assert.Equal(new[] { "Anna", "Bernd" }, Server.clients.Keys);
+
+            // Ein Hostname statt einer IP
+            Teilnehmer clara = new Teilnehmer("Clara", "localhost");
+            teilnehmer.Add(clara);
+            warte(() => clara.hat("Verbindung hergestellt mit localhost\r\n"));
+
+            // Bricht die Verbindung ohne Disconnect ab, erfahren es die anderen und der Name wird frei
+            bernd.client.client.Client.Shutdown(SocketShutdown.Both);
+            warte(() => anna.hat("Bernd hat den Chat verlassen\r\n"));
+            teilnehmer.Remove(bernd);
+            verbinden("Bernd");
+        }
+
+        [Fact]
+        public void ServerStartetNachBesetztemPort()
+        {
+            Server zweiter = new Server();
+            zweiter.showstate += delegate { };
+            Assert.False(zweiter.start());
+            server.stop();
+            try
+            {
+                Assert.True(zweiter.start());
+            }
+            finally
+            {
+                zweiter.stop();
+            }
         }
 
         [Fact]
@@ -172,13 +215,8 @@ namespace Tests
         public void AufgebenGibtZugAnNaechstenSpieler()
         {
             Teilnehmer[] spieler = spielen("Anna", "Bernd", "Clara");
-            // Ziehen, bis Anna (erster Platz) dran ist
-            while (Server.Stapel.aktspielername != "Anna")
-            {
-                string dran = Server.Stapel.aktspielername;
-                spieler.First(t => t.client.cName == dran).client.ziehekarte();
-                warte(() => Server.Stapel.aktspielername != dran);
-            }
+            // Anna sitzt auf dem ersten Platz
+            ziehenBis(spieler, "Anna");
             spieler[0].client.aufgeben();
             warte(() => spieler[0].hat("Letzter...\r\n"));
             Assert.Equal("Bernd", Server.Stapel.aktspielername);
@@ -191,6 +229,29 @@ namespace Tests
             // Wer aufgegeben hat, bleibt im Chat, auch wenn er noch Karten anfordert
             spieler[0].client.send("Anna: Tschüss\r\n");
             warte(() => spieler[2].hat("Anna: Tschüss\r\n"));
+
+            // Hat Clara den Chat verlassen, beendet Bernds Aufgeben das Spiel trotzdem
+            spieler[2].client.stop();
+            warte(() => !Server.clients.ContainsKey("Clara"));
+            spieler[1].client.aufgeben();
+            warte(() => spieler[1].hat("Letzter...\r\n"));
+        }
+
+        [Fact]
+        public void GewinnenGibtZugAnNaechstenSpieler()
+        {
+            Teilnehmer[] spieler = spielen("Anna", "Bernd", "Clara");
+            ziehenBis(spieler, "Bernd");
+            // Bernd (mittlerer Platz) hält nur noch eine passende Karte, die keine 8 ist
+            Karten.Karte letzte = Server.Stapel.ziehen();
+            while (!Server.Stapel.aktkart.match(letzte) || letzte.wert == 1) letzte = Server.Stapel.ziehen();
+            Karten hand = new Karten(false);
+            hand.austeilen(letzte);
+            Server.Spielerhand["Bernd"] = hand;
+
+            spieler[1].client.legekarte(0);
+            warte(() => spieler[1].hat("Als 1. gewonnen!\r\n"));
+            Assert.Equal("Clara", Server.Stapel.aktspielername);
         }
     }
 }

@@ -162,12 +162,14 @@ namespace Boersenlupe
                 db = new SharesDatabase();
                 if (db.open())
                 {
-                    evaluation.shares = db.getAllShares();
-                    db.close(); sharesSet = true;
+                    List<Share> shares = db.getAllShares();
+                    db.close();
+                    if (shares == null) return false;
+                    evaluation.shares = shares; sharesSet = true;
                 }
                 else return false;
-                // If the database fails to open, the old shares and indices stay. The loop still
-                // pushes them to the ring and broadcasts them.
+                // If the database fails to open or the query fails, the old shares and indices
+                // stay. The loop still pushes them to the ring and broadcasts them.
                 if (sharesSet) computeIndices();
                 return true;
             }
@@ -319,14 +321,11 @@ namespace Boersenlupe
                 for(int i = 0; i < evaluation.shares.Count ; i++)
                 {
                     shar = evaluation.shares[i];
-                    // Row i is compared with row i of the previous load, so this only holds while
-                    // both loads return shares in the same order and the newer load is not longer.
-                    // If a share is added, the index into the older list can run past its end.
-                    // When only one load exists, change stays 0.
-                    if(ringbuffershar.Count>1) change = shar.price - ringbuffershar[ringbuffershar.Count-2][i].price;
-                    // change is declared once outside the loop, so a share with no earlier load
-                    // keeps the previous share's value. Only shares whose price moved are written
-                    // back, by their id.
+                    // Each share is compared with the share of the same id in the previous load.
+                    // A share that is new in this load, or when only one load exists, has change 0.
+                    change = 0;
+                    if(ringbuffershar.Count>1) foreach(Share alt in ringbuffershar[ringbuffershar.Count-2]) if(alt.id == shar.id) change = shar.price - alt.price;
+                    // Only shares whose price moved are written back, by their id.
                     if(change != 0) db.writelastchange(shar.id);
                     displaytable.Rows.Add(shar.name,shar.sector,shar.price,Math.Round(change,2), shar.indexweighting, shar.shareindex);
                 }

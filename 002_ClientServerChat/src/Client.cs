@@ -129,8 +129,9 @@ namespace Client_Server_Chat {
             try {
                 running = true;
                 cName = name;
+                client.Close();
                 client = new TcpClient();
-                client.Connect(IPAddress.Parse(local), 8000);
+                client.Connect(local, 8000);
             }
             catch (SocketException e) {
                 showstate("Status: Verbindung fehlgeschlagen");

@@ -105,11 +105,11 @@ namespace Client_Server_Chat
             getallkarts()
         {
             string kartenliste = "";
-            if (Anzahl == 0)
+            if (belegtekarts.Count == 0)
                 return "";
 
             //alle Karten in String mit char(2) als Trennzeichen umwandeln. Das komische 2 damit Leerzeichen im Kartenname klappt
-            for (int i = 0; i < Anzahl; i++)
+            for (int i = 0; i < belegtekarts.Count; i++)
                 kartenliste += Convert.ToChar(2) + belegtekarts[i].ToString();
 
             //Am Ende das führende Trennzeichen entfernen

@@ -89,6 +89,8 @@ namespace Client_Server_Chat {
             }
             else if (message.GetType() == typeof(string[])) {
                 for (int i = spieler.Count - 1; i >= 0; i--) {
+                    // Wer den Chat verlassen hat, sitzt noch im Spiel, seine Verbindung ist aber geschlossen
+                    if (!spieler.Values[i].client.Connected) continue;
                     BinaryWriter writer = new BinaryWriter(spieler.Values[i].client.GetStream());
                     for (int j = 0; j < ((string[])message).Length; j++) {
                         writer.Write(((string[])message)[j]);
@@ -157,6 +159,7 @@ namespace Client_Server_Chat {
                     listener.Start();
                 }
                 catch (SocketException e) {
+                    running = false;
                     showstate("Status: Port besetzt!");
                     return false;
                 }

@@ -77,15 +77,16 @@ namespace Client_Server_Chat {
                 if (message == ClientChatMessages.RequestConnect) {
                     writer.Write(ServerChatMessages.AcknowledgeOK);
                     string recievedline = reader.ReadString();
+                    Server.messageM.WaitOne();
                     if (!Server.clients.ContainsKey(recievedline)) {
                         cName = recievedline;
                         Server.clients.Add(cName, new Server.playerstruct(client, this, cName));
-                        Server.messageM.WaitOne();
                         writer.Write(ServerChatMessages.authOK);
                         broadcast((ohneSteuerzeichen(recievedline) + " ist beigetreten" + Convert.ToChar(13) + Convert.ToChar(10)));
                         Server.messageM.ReleaseMutex();
                     }
                     else {
+                        Server.messageM.ReleaseMutex();
                         writer.Write(ServerChatMessages.authFail);
                         client.Close();
                         return;
@@ -113,7 +114,6 @@ namespace Client_Server_Chat {
                                         Karten.Karte sk = Server.Stapel.ziehen();
                                         if (sk.wert == -1) {
                                             broadcastspieler(new string[] { ServerChatMessages.Gameend, "-1" });
-                                            Server.messageM.ReleaseMutex();
                                             Server.gewonnene = 0;
 
                                             Server.Spielerhand.Clear();
@@ -130,7 +130,7 @@ namespace Client_Server_Chat {
                             sendcom(new string[] { ServerChatMessages.Gameinfosend, String.Join(Convert.ToChar(2).ToString(), sitzfolge) });
                             Server.messageM.ReleaseMutex();
 
-                            if (Server.Spielerhand.Count == Server.spieler.Count) {
+                            if (Server.Spielerhand.ContainsKey(cName) && Server.Spielerhand.Count == Server.spieler.Count) {
                                 string lrank = "";
                                 for (int i = 0; i < Server.Spielerhand.Count; i++) lrank += Convert.ToChar(2).ToString() + Server.Spielerhand.Values[i].Anzahl;
                                 sendcom(new string[] { ServerChatMessages.Gameaktkarten, Server.Spielerhand[cName].getallkarts(), lrank.Substring(1), Server.Stapel.aktkart.ToString(), Server.Stapel.aktspielername });
@@ -147,7 +147,7 @@ namespace Client_Server_Chat {
                                 int myindex = Server.spieler.Keys.IndexOf(cName);
                                 Server.spieler.Remove(cName);
                                 if (myindex >= Server.spieler.Count) myindex = 0;
-                                Server.Stapel.aktspielername = Server.spieler.Keys[myindex];
+                                if (Server.spieler.Count > 0) Server.Stapel.aktspielername = Server.spieler.Keys[myindex];
                             }
                             else {
                                 Server.spieler.Remove(cName);
@@ -276,9 +276,12 @@ namespace Client_Server_Chat {
                                 }
                             }
                             if (gk.wert == 0) Server.Stapel.zweiziehen = true;
+                            int ak = Server.spieler.IndexOfKey(cName);
                             if (Server.Spielerhand[cName].Anzahl == 0) {
                                 Server.Spielerhand.Remove(cName);
                                 Server.spieler.Remove(cName);
+                                // Der Nächste sitzt jetzt auf dem Platz des Gewinners
+                                ak--;
                                 Server.gewonnene++; sendcom(new string[] { ServerChatMessages.Gameend, Convert.ToString(Server.gewonnene) });
                                 if (Server.Spielerhand.Count == 1) {
                                     Server.messageM.WaitOne();
@@ -289,7 +292,6 @@ namespace Client_Server_Chat {
                                 }
                             }
                             if (Server.spieler.Count > 0) {
-                                int ak = Server.spieler.IndexOfKey(cName);
                                 if (ak == Server.spieler.Count - 1) ak = 0; else ak++;
                                 if (gk.wert == 1) {
                                     if (ak == Server.spieler.Count - 1) ak = 0; else ak++;
@@ -384,10 +386,28 @@ namespace Client_Server_Chat {
                 }
                 else {
                     writer.Write(ServerChatMessages.authFail);
+                    client.Close();
                 }
             }
-            catch (IOException e) { }
-            catch (SocketException e) { } 
+            catch (IOException e) { verbindungVerloren(); }
+            catch (SocketException e) { verbindungVerloren(); }
+        }
+
+        /// <summary>
+        /// Verbindung ohne Disconnect abgebrochen: Client wie bei Disconnect abmelden
+        /// </summary>
+        private void verbindungVerloren() {
+            // Brach ein Schreiben unter der Mutex ab, hält dieser Thread sie noch: freigeben, sonst bleibt sie verlassen zurück
+            try { while (true) Server.messageM.ReleaseMutex(); }
+            catch (ApplicationException) { }
+            client.Close();
+            Server.messageM.WaitOne();
+            if (cName != null && Server.clients.ContainsKey(cName) && Server.clients[cName].handler == this) {
+                broadcast(ohneSteuerzeichen(cName) + " hat den Chat verlassen" + Convert.ToChar(13) + Convert.ToChar(10));
+                Server.clients.Remove(cName);
+                broadcast("");
+            }
+            Server.messageM.ReleaseMutex();
         }
     }
 }
