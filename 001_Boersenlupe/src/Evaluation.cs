@@ -4,7 +4,7 @@ namespace Boersenlupe
 {
     public class Evaluation
     {
-        public List<Share> shares;
+        public List<Share> shares = new List<Share>();
         public List<Index> indices;
     }
 }

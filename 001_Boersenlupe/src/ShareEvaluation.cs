@@ -143,11 +143,11 @@ namespace Boersenlupe
 
         /// <summary>
         /// Needs db to be set, which happens only in evaluate(). Calling a month method first
-        /// fails.
+        /// fails. If the database cannot be opened, the months of the last load stay.
         /// </summary>
         private void getallmonths()
         {
-            db.open();
+            if (!db.open()) return;
             allmonths = db.getMonthlyShares();
             db.close();
         }
