@@ -126,11 +126,11 @@ namespace Client_Server_Chat
             {
                 // Upper bound is exclusive, so the index always falls inside the list; an empty
                 // list never gets here because of the check above.
-                int rajsdj = Rnd.Next(0, verfuegbarkarts.Count);//Rnd Zahl je nach Anzahl der verfügbaren Karten
+                int zufallsindex = Rnd.Next(0, verfuegbarkarts.Count);//Rnd Zahl je nach Anzahl der verfügbaren Karten
                 // The drawn card moves from the available list to the dealt list, so it can never
                 // be drawn twice.
-                belegtekarts.Add(verfuegbarkarts[rajsdj]);
-                verfuegbarkarts.RemoveAt(rajsdj);
+                belegtekarts.Add(verfuegbarkarts[zufallsindex]);
+                verfuegbarkarts.RemoveAt(zufallsindex);
 
                 Anzahl--;
 
