@@ -131,9 +131,9 @@ namespace Client_Server_Chat {
                             Server.messageM.ReleaseMutex();
 
                             if (Server.Spielerhand.ContainsKey(cName) && Server.Spielerhand.Count == Server.spieler.Count) {
-                                string lrank = "";
-                                for (int i = 0; i < Server.Spielerhand.Count; i++) lrank += Convert.ToChar(2).ToString() + Server.Spielerhand.Values[i].Anzahl;
-                                sendcom(new string[] { ServerChatMessages.Gameaktkarten, Server.Spielerhand[cName].getallkarts(), lrank.Substring(1), Server.Stapel.aktkart.ToString(), Server.Stapel.aktspielername });
+                                string kartenanzahl = "";
+                                for (int i = 0; i < Server.Spielerhand.Count; i++) kartenanzahl += Convert.ToChar(2).ToString() + Server.Spielerhand.Values[i].Anzahl;
+                                sendcom(new string[] { ServerChatMessages.Gameaktkarten, Server.Spielerhand[cName].getallkarts(), kartenanzahl.Substring(1), Server.Stapel.aktkart.ToString(), Server.Stapel.aktspielername });
                             }
 
                             break;
@@ -305,13 +305,13 @@ namespace Client_Server_Chat {
                             break;
 
                         case ClientChatMessages.requestcards:
-                            string lingern = "";
+                            string kartenanzahl2 = "";
 
                             if (Server.spieler.ContainsKey(cName)) {
-                                for (int i = 0; i < Server.Spielerhand.Count; i++) lingern += Convert.ToChar(2).ToString() + Server.Spielerhand.Values[i].Anzahl;
+                                for (int i = 0; i < Server.Spielerhand.Count; i++) kartenanzahl2 += Convert.ToChar(2).ToString() + Server.Spielerhand.Values[i].Anzahl;
                                 string[] sitzfolge2 = new string[Server.spieler.Count];
                                 Server.spieler.Keys.CopyTo(sitzfolge2, 0);
-                                sendcom(new string[] { ServerChatMessages.Gameinfosend, String.Join(Convert.ToChar(2).ToString(), sitzfolge2), ServerChatMessages.Gameaktkarten, Server.Spielerhand[cName].getallkarts(), lingern.Substring(1), Server.Stapel.aktkart.ToString(), Server.Stapel.aktspielername });
+                                sendcom(new string[] { ServerChatMessages.Gameinfosend, String.Join(Convert.ToChar(2).ToString(), sitzfolge2), ServerChatMessages.Gameaktkarten, Server.Spielerhand[cName].getallkarts(), kartenanzahl2.Substring(1), Server.Stapel.aktkart.ToString(), Server.Stapel.aktspielername });
                             }
                             break;
 
