@@ -235,7 +235,7 @@ namespace Client_Server_Chat {
                                 return true;
 
                             default:
-                                received(coms[i] + "");
+                                received(coms[i]);
                                 break;
                             }
                         }
@@ -296,7 +296,6 @@ namespace Client_Server_Chat {
                 return;
             }
             NetworkStream stream = client.GetStream();
-            BinaryReader reader = new BinaryReader(stream);
             BinaryWriter writer = new BinaryWriter(stream);
             writer.Write(ClientChatMessages.Disconnect);
             messageM.ReleaseMutex();
