@@ -246,7 +246,7 @@ namespace Boersenlupe
                 }
             }
             shareCount = evaluation.shares.Count;
-            indiceCount = points.Count(n => true);
+            indiceCount = points.Count;
             evaluation.indices = new List<Index>();
             for (int i = 0; i < points.Count; i++)
             {
